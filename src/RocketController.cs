@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class RocketController : MonoBehaviour {
+
+	public ParticleSystem explosion;
+	
+	/// <summary>
+	/// Explodes on the player or the ground. Hitting the player blocks jumping until the next
+	/// landing.
+	/// </summary>
+	void OnCollisionEnter2D(Collision2D coll){
+		if(coll.gameObject.tag == "Player" || coll.gameObject.tag == "ground"){
+			if(coll.gameObject.tag == "Player") PlayerJump.blockJump = true;
+			Instantiate(explosion,transform.position,transform.rotation); //создаем эффект взрыва в точке столкновения
+			
+			Vector2 pos = new Vector2(transform.position.x, transform.position.y);
+			// Pushes every Default-layer body within 2 units away from the blast with an impulse
+			// of 20 divided by distance: 0.5 units away gives 40, and 2 units gives 10.
+			Collider2D[] pickups = Physics2D.OverlapCircleAll(pos, 2f, 1<<LayerMask.NameToLayer("Default"));
+		    foreach (Collider2D h in pickups) {
+                Rigidbody2D ood = h.GetComponent<Rigidbody2D>();
+                float targetX = ood.transform.position.x - pos.x; //направление отбрасывания - горизонталь
+                float targetY = ood.transform.position.y - pos.y; //направление отбрасывания - вертикаль
+                Vector2 targetPos = new Vector2(ood.transform.position.x, ood.transform.position.y);
+                ood.AddForce((new Vector2(targetX, targetY)).normalized * 20 / Vector2.Distance(targetPos, pos), ForceMode2D.Impulse); //отбрасываем тела
+            }
+			Destroy(gameObject); // Уничтожаем ракету
+			
+		}
+	}
+}
