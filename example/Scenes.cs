@@ -113,18 +113,18 @@ public static class Scenes
 	static void BuildLevel()
 	{
 		buttons.Clear();
-		// The island the monster lands on, the raft beside it, the water, and Destroyers below and at the sides.
-		Box(Obj("island", 0, -2, tag: "ground", layer: Solid), 4, 2);
-		var raft = Obj("raft", 3.1f, -1.25f, tag: "ground", layer: Solid);
+		// The island the monster lands on, the raft floating beside it a little lower, and the water.
+		Box(Obj("island", 0, -4, tag: "ground", layer: Solid), 4, 2);
+		var raft = Obj("raft", 3.1f, -3.95f, tag: "ground", layer: Solid);
 		Box(raft, 2, 0.5f);
 		Add<Rigidbody2D>(raft, b => b.isKinematic = true);
-		Add<RaftController>(raft, r => { r.upPoint = new Vector2(3.1f, -1.25f); r.downPoint = new Vector2(3.1f, -7); });
+		Add<RaftController>(raft, r => { r.upPoint = new Vector2(3.1f, -3.95f); r.downPoint = new Vector2(3.1f, -7); });
 		var water = Obj("water", 0, -5, tag: "Water", layer: LayerMask.NameToLayer("Water"));
 		Box(water, 40, 1.5f, true);
 		Add<Water>(water, w => { w.splash = Effect("water splash"); w.splashSounds = Clips("splash"); });
 		// Whatever leaves the screen falls to the Destroyer below, wide enough for the fastest throw; the
 		// monster dies in the water before it gets there.
-		var destroyer = Obj("destroyer", 0, -10, layer: Solid);
+		var destroyer = Obj("destroyer", 0, -12, layer: Solid);
 		Box(destroyer, 400, 1, true);
 		Add<Destroyer>(destroyer);
 		var waves = Obj("waves", 0, -4.5f);
@@ -259,10 +259,10 @@ public static class Scenes
 			g.monsters = new[] { Monster("monster1", new Color(0.4f, 0.9f, 0.3f)), Monster("monster2", new Color(0.9f, 0.3f, 0.6f)) };
 			g.gamePanel = gamePanel;
 			g.reloadPanel = reloadPanel;
-			g.l_spawner = Spawner("left spawner", -10, -0.5f, true);
-			g.r_spawner = Spawner("right spawner", 10, -0.5f, true);
-			g.l_spawner2 = Spawner("left spawner 2", -10, 1.5f, false);
-			g.r_spawner2 = Spawner("right spawner 2", 10, 1.5f, false);
+			g.l_spawner = Spawner("left spawner", -10, -2.5f, true);
+			g.r_spawner = Spawner("right spawner", 10, -2.5f, true);
+			g.l_spawner2 = Spawner("left spawner 2", -10, -0.5f, false);
+			g.r_spawner2 = Spawner("right spawner 2", 10, -0.5f, false);
 			g.myScoreController = score;
 			g.InfoPanel = info;
 			g.gameOverDelay = 1.5f;

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,7 +22,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 		Console.SetOut(output);
 		UnityEngine.Random.InitState(3);
-		Time.timeScale = 1;
+		Time.timeScale = AudioListener.volume = 1;
 		Scenes.Register();
 	}
 
@@ -30,6 +33,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected string Printed => output.ToString();
+	protected int Count(string printed) => Regex.Matches(Printed, Regex.Escape(printed)).Count;
 
 	protected static void Load(string scene)
 	{
@@ -38,14 +42,42 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// level1 as after the first play, the monster landed on the island.
+	/// level1 as after the first play, the monster landed on the island; calm keeps the spawners idle.
 	/// </summary>
-	protected static void Level()
+	protected static void Level(bool calm = false)
 	{
 		PlayerPrefs.SetInt("isFirstPlay", 1);
 		Load("level1");
+		GameController.isFirstGameStart = calm;
 		Do("wait 2");
 	}
+
+	/// <summary>
+	/// Off the island into the water, then past the game-over delay.
+	/// </summary>
+	protected static void Die()
+	{
+		Monster.transform.position = new Vector2(8, 0);
+		Do("wait 3");
+	}
+
+	protected static GameObject Drop(GameObject prefab, float x, float y) =>
+		UnityEngine.Object.Instantiate(prefab, new Vector2(x, y), Quaternion.identity);
+
+	/// <summary>
+	/// Runs the game for some seconds, and tells which of the named objects were in the scene at some frame.
+	/// </summary>
+	protected static HashSet<string> Watch(float seconds, params string[] names)
+	{
+		var seen = new HashSet<string>();
+		for (int i = 0; i < seconds / Time.fixedDeltaTime; i++) {
+			Engine.Frame();
+			seen.UnionWith(names.Where(n => GameObject.Find(n) != null));
+		}
+		return seen;
+	}
+
+	protected static Spawner LeftSpawner => Find<Spawner>("left spawner");
 
 	protected static void Do(params string[] commands)
 	{

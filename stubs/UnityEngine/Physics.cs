@@ -62,7 +62,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		const float gravity = -9.81f, contactOffset = 0.01f;
+		const float gravity = -9.81f, contactOffset = 0.05f;
 		internal static HashSet<(Collider2D, Collider2D)> touching = new();
 
 		static List<T> Live<T>() => Engine.objects.Where(o => o.Alive && o.activeInHierarchy).SelectMany(o => o.comps.OfType<T>()).ToList();
