@@ -154,7 +154,7 @@ public static class Scenes
 		Add<Rigidbody2D>(box);
 		Box(box, 0.8f, 0.8f);
 		Add<WeaponCollision>(box);
-		var lid = Obj("lid", 0, 0.55f, box, layer: Solid);
+		var lid = Obj("lid", 0, 0.6f, box, layer: Solid);
 		Box(lid, 0.8f, 0.2f);
 		Add<Rigidbody2D>(lid, b => b.isKinematic = true);
 		Engine.Prefab(box);
