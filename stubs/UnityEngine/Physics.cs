@@ -50,7 +50,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public GameObject gameObject;
-		public Collider2D collider;
 		public ContactPoint2D[] contacts;
 	}
 
@@ -138,8 +137,8 @@ namespace UnityEngine
 			float x = (Math.Max(pa.x - a.size.x / 2, pb.x - b.size.x / 2) + Math.Min(pa.x + a.size.x / 2, pb.x + b.size.x / 2)) / 2;
 			float y = (Math.Max(pa.y - a.size.y / 2, pb.y - b.size.y / 2) + Math.Min(pa.y + a.size.y / 2, pb.y + b.size.y / 2)) / 2;
 			var contacts = new[] { new ContactPoint2D { point = new Vector2(x, y) } };
-			Send(a, $"OnCollision{phase}2D", new Collision2D { gameObject = b.gameObject, collider = b, contacts = contacts });
-			Send(b, $"OnCollision{phase}2D", new Collision2D { gameObject = a.gameObject, collider = a, contacts = contacts });
+			Send(a, $"OnCollision{phase}2D", new Collision2D { gameObject = b.gameObject, contacts = contacts });
+			Send(b, $"OnCollision{phase}2D", new Collision2D { gameObject = a.gameObject, contacts = contacts });
 		}
 
 		static void Send(Collider2D to, string message, object arg)
