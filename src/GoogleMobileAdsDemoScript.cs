@@ -24,8 +24,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void Start()
     {
-        // The rewarded-video instance is shared, so these handlers are added again on every Start
-        // and are not removed in this class.
+        // The rewarded-video instance is shared, so these handlers are removed again in OnDestroy.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
 
         // Called when an ad request has successfully loaded.
@@ -78,6 +77,18 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		RequestInterstitial ();
     }
 
+    void OnDestroy()
+    {
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+        rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+        interstitial.Destroy();
+    }
+
     public void Update()
     {
         // Calculate simple moving average for time to render screen. 0.1 factor used as smoothing
@@ -107,7 +118,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         bannerView.OnAdLoaded += HandleAdLoaded;
         // Called when an ad request failed to load.
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-        bannerView.OnAdLoaded += HandleAdOpened;
+        // Called when an ad is shown.
+        bannerView.OnAdOpening += HandleAdOpened;
         // Called when the user returned from the app after an ad click.
         bannerView.OnAdClosed += HandleAdClosed;
         // Called when the ad click caused the user to leave the application.

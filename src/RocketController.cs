@@ -19,6 +19,7 @@ public class RocketController : MonoBehaviour {
 			Collider2D[] pickups = Physics2D.OverlapCircleAll(pos, 2f, 1<<LayerMask.NameToLayer("Default"));
 		    foreach (Collider2D h in pickups) {
                 Rigidbody2D ood = h.GetComponent<Rigidbody2D>();
+                if (ood == null) continue; // static scenery has no body to push
                 float targetX = ood.transform.position.x - pos.x; //направление отбрасывания - горизонталь
                 float targetY = ood.transform.position.y - pos.y; //направление отбрасывания - вертикаль
                 Vector2 targetPos = new Vector2(ood.transform.position.x, ood.transform.position.y);

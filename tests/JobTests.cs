@@ -166,8 +166,10 @@ public class JobTests : GameTest
 	public void RocketsExplodeAndThrowBodies()
 	{
 		Level(calm: true);
+		GameObject.Find("island").layer = 0; // static scenery on the Default layer, no body of its own
 		var rocket = Drop(LeftSpawner.spawnObjects[0], Monster.transform.position.x + 1.5f, -2.5f);
-		while (rocket) Engine.Frame();
+		Do("wait 1");
+		Assert.False(rocket);
 		Assert.Contains("effect explosion", Printed);
 		Assert.True(Monster.GetComponent<Rigidbody2D>().velocity.x < -5);
 	}

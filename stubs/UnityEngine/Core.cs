@@ -258,6 +258,7 @@ namespace UnityEngine
 			var go = (GameObject)o;
 			go.transform.parent = null;
 			foreach (var g in go.Tree()) {
+				foreach (var b in g.comps.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray()) Send(b, "OnDestroy");
 				g.destroyed = true;
 				objects.Remove(g);
 			}
