@@ -10,8 +10,6 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	// A user layer for colliders without a body of their own: RocketController pushes every Default-layer body.
-	const int Solid = 8;
 	static readonly Dictionary<string, (GameObject button, Action click)> buttons = new();
 	static GameObject gamePanel, reloadPanel, message1;
 	static Text scoreText, bestText, pushText, teleportText;
@@ -114,8 +112,8 @@ public static class Scenes
 	{
 		buttons.Clear();
 		// The island the monster lands on, the raft floating beside it a little lower, and the water.
-		Box(Obj("island", 0, -4, tag: "ground", layer: Solid), 4, 2);
-		var raft = Obj("raft", 3.1f, -3.95f, tag: "ground", layer: Solid);
+		Box(Obj("island", 0, -4, tag: "ground"), 4, 2);
+		var raft = Obj("raft", 3.1f, -3.95f, tag: "ground");
 		Box(raft, 2, 0.5f);
 		Add<Rigidbody2D>(raft, b => b.isKinematic = true);
 		Add<RaftController>(raft, r => { r.upPoint = new Vector2(3.1f, -3.95f); r.downPoint = new Vector2(3.1f, -7); });
@@ -124,7 +122,7 @@ public static class Scenes
 		Add<Water>(water, w => { w.splash = Effect("water splash"); w.splashSounds = Clips("splash"); });
 		// Whatever leaves the screen falls to the Destroyer below, wide enough for the fastest throw; the
 		// monster dies in the water before it gets there.
-		var destroyer = Obj("destroyer", 0, -12, layer: Solid);
+		var destroyer = Obj("destroyer", 0, -12);
 		Box(destroyer, 400, 1, true);
 		Add<Destroyer>(destroyer);
 		var waves = Obj("waves", 0, -4.5f);
@@ -145,7 +143,7 @@ public static class Scenes
 		Add<ArrowController>(arrow, a => a.isFollowTrajectory = true);
 		// The blade is wider than the shaft, so it meets the ground first. It and the lid have bodies of
 		// their own, kinematic, as Water reads the body of whatever enters it.
-		var blade = Obj("blade", parent: arrow, layer: Solid);
+		var blade = Obj("blade", parent: arrow);
 		Box(blade, 1.4f, 0.6f, true);
 		Add<Rigidbody2D>(blade, b => b.isKinematic = true);
 		Add<BladeController>(blade, b => b.impactSounds = Clips("impact"));
@@ -154,7 +152,7 @@ public static class Scenes
 		Add<Rigidbody2D>(box);
 		Box(box, 0.8f, 0.8f);
 		Add<WeaponCollision>(box);
-		var lid = Obj("lid", 0, 0.6f, box, layer: Solid);
+		var lid = Obj("lid", 0, 0.6f, box);
 		Box(lid, 0.8f, 0.2f);
 		Add<Rigidbody2D>(lid, b => b.isKinematic = true);
 		Engine.Prefab(box);

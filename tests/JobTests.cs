@@ -166,7 +166,6 @@ public class JobTests : GameTest
 	public void RocketsExplodeAndThrowBodies()
 	{
 		Level(calm: true);
-		GameObject.Find("island").layer = 0; // static scenery on the Default layer, no body of its own
 		var rocket = Drop(LeftSpawner.spawnObjects[0], Monster.transform.position.x + 1.5f, -2.5f);
 		Do("wait 1");
 		Assert.False(rocket);
