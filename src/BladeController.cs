@@ -4,16 +4,16 @@ using UnityEngine;
 /// Sticks its parent arrow into the ground on a fast hit, then releases it after lifeTime seconds.
 /// </summary>
 public class BladeController:MonoBehaviour {
-	private bool isStack;
+	private bool isStuck;
 	public AudioClip[] impactSounds;
 	private float lifeTime = 4;
 	
 	void Update () {
-		if(!isStack) return;
+		if(!isStuck) return;
 		if(lifeTime>0) lifeTime-=Time.deltaTime;
 		else{
 			if(lifeTime<=0){
-				isStack = false;
+				isStuck = false;
 				// On release, physics is restored to the arrow and it is detached from the ground.
 				GameObject fullArrow = gameObject.transform.parent.gameObject;
 				fullArrow.GetComponent<Rigidbody2D>().isKinematic = false;
@@ -27,11 +27,11 @@ public class BladeController:MonoBehaviour {
 		void OnTriggerEnter2D (Collider2D other){
 			// lifeTime still equal to 4 means the blade has not stuck yet, so each blade sticks
 			// only once.
-			if(other.gameObject.tag == "ground" && !isStack && lifeTime==4){
+			if(other.gameObject.tag == "ground" && !isStuck && lifeTime==4){
 				// Only a parent moving faster than 5 units per second sticks; it becomes a
 				// kinematic trigger parented to the ground.
 				if(gameObject.transform.parent.GetComponent<Rigidbody2D>().velocity.magnitude>5){
-					isStack = true;
+					isStuck = true;
 					int i = Random.Range(0,impactSounds.Length);
 					AudioSource.PlayClipAtPoint(impactSounds[i],transform.position);
 				    GetComponent<Collider2D>().isTrigger = true;

@@ -7,13 +7,13 @@ public class InfoPanel : MonoBehaviour {
 	public GameObject message1;
 	public GameObject jump;
 	
-	private bool isTaped;
+	private bool isTapped;
 
 	void Start () {
 		Time.timeScale = 1;
 		message1.SetActive(false);
 		jump.SetActive(false);
-		isTaped = false;
+		isTapped = false;
 	}
 	
 	/// <summary>
@@ -21,7 +21,7 @@ public class InfoPanel : MonoBehaviour {
 	/// flag is saved and the panel hides.
 	/// </summary>
 	void Update () {
-		if(isTaped){
+		if(isTapped){
 			if(delay2>0){
 				delay2 -= Time.deltaTime;
 			}
@@ -44,7 +44,7 @@ public class InfoPanel : MonoBehaviour {
 	}
 
 	public void Tap(){
-		isTaped = true;
+		isTapped = true;
         Time.timeScale = 1;
 		jump.SetActive(true);
 	}

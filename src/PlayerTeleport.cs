@@ -59,8 +59,8 @@ public class PlayerTeleport : MonoBehaviour {
 		Vector2 pos = new Vector2(monsterTrs.position.x, monsterTrs.position.y);
 		// Rockets and boxes near the monster that are parented to something are detached and given
 		// physics again so they fall.
-		Collider2D[] pickups = Physics2D.OverlapCircleAll (pos, radius);
-		foreach (Collider2D h in pickups) {
+		Collider2D[] hitColliders = Physics2D.OverlapCircleAll (pos, radius);
+		foreach (Collider2D h in hitColliders) {
 			if(h.tag == "rocket" || h.tag == "box"){
 				if(h.transform.parent!=null){
 					h.transform.parent=null;

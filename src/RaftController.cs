@@ -7,31 +7,31 @@ public class RaftController : MonoBehaviour {
 
     bool playerStay;
 
-    Rigidbody2D rgb;
+    Rigidbody2D rb;
     float t;
     float startTime;
 
     // Use this for initialization
     void Start () {
         playerStay = false;
-        rgb = GetComponent<Rigidbody2D>();
+        rb = GetComponent<Rigidbody2D>();
     }
 	
 	void FixedUpdate () {
         if (playerStay)
         {
-            if (rgb.position.y > -6.5f)
+            if (rb.position.y > -6.5f)
             {
                 t = (Time.time - startTime) / 4;
-                rgb.MovePosition(Vector2.Lerp(rgb.position, downPoint, t));
+                rb.MovePosition(Vector2.Lerp(rb.position, downPoint, t));
             }
         }
         else
         {
-            if (rgb.position.y < -4f)
+            if (rb.position.y < -4f)
             {
                 t = (Time.time - startTime) / 3;
-                rgb.MovePosition(Vector2.Lerp(rgb.position, upPoint, t));
+                rb.MovePosition(Vector2.Lerp(rb.position, upPoint, t));
             }
         }
     }
