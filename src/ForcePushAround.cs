@@ -100,7 +100,7 @@ public class ForcePushAround : MonoBehaviour {
 
 		Vector2 pushPos = new Vector2(monsterTrs.position.x, monsterTrs.position.y);
 
-		ParticleSystem particles = Instantiate (pushParticle, monsterTrs.position, monsterTrs.rotation) as ParticleSystem;
+		ParticleSystem particles = Instantiate (pushParticle, monsterTrs.position, monsterTrs.rotation);
 		// Parenting the particles to the monster keeps the effect on it while it moves.
 		particles.transform.parent = monsterTrs;
 

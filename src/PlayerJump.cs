@@ -48,7 +48,7 @@ public class PlayerJump : MonoBehaviour {
 		isJump = false;
         // Zeroing the central body's velocity lets a jump made mid-fall get the full force instead
         // of fighting the descent.
-        m_JellySprite.CentralPoint.Body2D.velocity = new Vector2(0, 0);
+        m_JellySprite.CentralPoint.Body2D.velocity = Vector2.zero;
 		// The vector is normalized so jumpPower alone sets the strength.
 		jumpVector.Normalize ();
         m_JellySprite.AddForce(jumpVector * jumpPower);
@@ -57,7 +57,7 @@ public class PlayerJump : MonoBehaviour {
 			int i = Random.Range(0,jumpSounds.Length);
 			AudioSource.PlayClipAtPoint(jumpSounds[i],MonsterSplash.position);
 		}
-		ParticleSystem spr = Instantiate(spray,transform.position,transform.rotation) as ParticleSystem;
+		ParticleSystem spr = Instantiate(spray,transform.position,transform.rotation);
 		spr.transform.parent = MonsterSplash;
 	}
 	

@@ -48,7 +48,7 @@ public class Spawner : MonoBehaviour {
 	
 	void SpawnCandy(){
 			int i = Random.Range(0,spawnCandies.Length);
-			GameObject g = Instantiate(spawnCandies[i], transform.position, transform.rotation) as GameObject;
+			GameObject g = Instantiate(spawnCandies[i], transform.position, transform.rotation);
 			// Candy is pushed with at least 110 more than minPower and gets a small integer spin
 			// from -10 to 9.
 			g.GetComponent<Rigidbody2D>().AddForce(direction * Random.Range(minPower+110f, maxPower));
@@ -89,7 +89,7 @@ public class Spawner : MonoBehaviour {
 				Debug.Log("delay= "+delay);
 			}
 				
-			GameObject g = Instantiate(spawnObjects[i], transform.position, transform.rotation) as GameObject;
+			GameObject g = Instantiate(spawnObjects[i], transform.position, transform.rotation);
 			// Rockets only get a push, while other weapons also get a random spin.
 			if(g.tag == "rocket"){
 				g .GetComponent<Rigidbody2D>().AddForce(direction * Random.Range(minPower, maxPower));
