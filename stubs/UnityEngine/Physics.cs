@@ -89,11 +89,12 @@ namespace UnityEngine
 				b.position += b.velocity * dt;
 			}
 			var cs = Live<Collider2D>().Where(c => c.enabled).ToList();
+			var bodies = cs.Select(c => c.body).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++) {
 					Collider2D a = cs[i], b = cs[j];
-					Rigidbody2D ra = a.body, rb = b.body;
+					Rigidbody2D ra = bodies[i], rb = bodies[j];
 					if (ra == rb) continue;
 					Vector2 pa = a.transform.position, pb = b.transform.position;
 					float ox = (a.size.x + b.size.x) / 2 - Math.Abs(pa.x - pb.x), oy = (a.size.y + b.size.y) / 2 - Math.Abs(pa.y - pb.y);
