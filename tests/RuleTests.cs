@@ -39,7 +39,8 @@ public class RuleTests : GameTest
 		Level(calm: true);
 		Do("jump", "wait 0.5");
 		var rocket = Drop(LeftSpawner.spawnObjects[0], Monster.transform.position.x, Monster.transform.position.y + 1.2f);
-		while (rocket) Engine.Frame();
+		for (int i = 0; rocket && i < 100; i++) Engine.Frame();
+		Assert.False(rocket);
 		Assert.True(PlayerJump.blockJump);
 		Do("jump");
 		Assert.Equal(1, Count("sound jump"));
